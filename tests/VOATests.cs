@@ -56,7 +56,7 @@ namespace VOA.Tests
             using (voastandard form = new voastandard())
             {
                 form.Show();
-                Assert.True(served.IsCompleted);
+                Assert.True(served.Wait(5000));
                 Assert.True(form.Visible);
             }
             listener.Stop();
