@@ -31,9 +31,9 @@ namespace VOA
                 {
                     if (MessageBox.Show("检查到新版本，是否更新？", "版本检查", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        // Drops every "program" in the path, e.g. "C:\VOA\program" becomes
-                        // "C:\VOA\", the install folder holding autoUpdate.exe.
-                        string strUpdatePath = Application.StartupPath.Replace("program", "");
+                        // Drops a last "program" folder, e.g. "C:\VOA\program" becomes
+                        // "C:\VOA", the install folder holding autoUpdate.exe.
+                        string strUpdatePath = System.IO.Path.GetFileName(Application.StartupPath) == "program" ? System.IO.Path.GetDirectoryName(Application.StartupPath) : Application.StartupPath;
                         System.Diagnostics.Process p = new System.Diagnostics.Process();
                         // Relative name; with shell execute, the working directory locates it.
                         p.StartInfo.FileName = "autoUpdate.exe";
